@@ -136,8 +136,8 @@ namespace UnityEngine {
 		public static void Frame(float deltaTime = 0.1f) {
 			Time.deltaTime = deltaTime;
 			List<MonoBehaviour> scripts = GameObject.scene.SelectMany(go => go.GetComponents<MonoBehaviour>()).ToList();
-			foreach (MonoBehaviour script in scripts.Where(Runs).ToList()) {
-				if (!script.started) {
+			foreach (MonoBehaviour script in scripts) {
+				if (!script.started && Runs(script)) {
 					script.started = true;
 					Call(script, "Start");
 				}
