@@ -97,6 +97,12 @@ namespace UnityEngine {
 			return components.OfType<T>();
 		}
 
+		internal static void DestroyScene() {
+			foreach (GameObject go in scene.ToList()) {
+				Destroy(go);
+			}
+		}
+
 		public static GameObject Find(string name) {
 			return scene.FirstOrDefault(go => go.activeInHierarchy && go.name == name);
 		}
@@ -118,9 +124,7 @@ namespace UnityEngine {
 
 		// An empty scene, no input, and the prefs read again from persistentDataPath.
 		public static void Restart() {
-			foreach (GameObject go in GameObject.scene.ToList()) {
-				Object.Destroy(go);
-			}
+			GameObject.DestroyScene();
 			coroutines.Clear();
 			Input.keysDown.Clear();
 			Input.touchCount = 0;
@@ -266,9 +270,7 @@ namespace UnityEngine {
 		// Destroys the current scene; the host then builds the one named.
 		public static void LoadLevel(string name) {
 			Debug.Log("LoadLevel " + name);
-			foreach (GameObject go in GameObject.scene.ToList()) {
-				Object.Destroy(go);
-			}
+			GameObject.DestroyScene();
 			loadedLevelName = name;
 		}
 
