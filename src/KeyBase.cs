@@ -25,7 +25,7 @@ public class KeyBase : MonoBehaviour {
 		if (isPlaying) {
 			controller.Pause ();
 			gameObject.GetComponent<Button> ().image.sprite = play;
-			isPaused = false;
+			isPaused = true;
 			isPlaying = false;
 		} else if( isPaused ) {
 			controller.Play ();

@@ -15,6 +15,10 @@ public class KeyboardController : MonoBehaviour {
 	KeyBase currentKeybase;
 
 	public void Play ( KeyBase keybase ) {
+		// The previous key no longer plays, so it shows play again.
+		if (currentKeybase != null) {
+			currentKeybase.ResetStatus();
+		}
 		currentKeybase = keybase;
 		// worldNumber indexes backgroundClips and must be less than its length.
 		audio.clip = backgroundClips[keybase.worldNumber];

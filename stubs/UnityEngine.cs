@@ -213,22 +213,33 @@ namespace UnityEngine {
 	}
 
 	public class AudioSource : Behaviour {
-		public AudioClip clip;
-		// Seconds played since the last Play; the frame step advances it.
+		private AudioClip playingClip;
+		private bool paused;
+		// Seconds played of the clip; the frame step advances it.
 		public float time;
 
 		public bool isPlaying { get; private set; }
 
+		// A new clip stops the source.
+		public AudioClip clip {
+			get { return playingClip; }
+			set { Stop(); playingClip = value; }
+		}
+
+		// Resumes a paused clip, else plays it from the start.
 		public void Play() {
+			time = paused ? time : 0;
+			paused = false;
 			isPlaying = true;
-			time = 0;
 		}
 
 		public void Pause() {
+			paused = true;
 			isPlaying = false;
 		}
 
 		public void Stop() {
+			paused = false;
 			isPlaying = false;
 			time = 0;
 		}

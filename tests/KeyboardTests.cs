@@ -10,26 +10,38 @@ public class KeyboardTests : SceneTest {
 		AudioSource music = Add<AudioSource>("Keyboard");
 		KeyboardController controller = music.gameObject.AddComponent<KeyboardController>();
 		controller.backgroundClips = worlds;
-		Image image = Add<Image>("WorldKey");
-		Sprite play = image.sprite = new Sprite();
-		image.gameObject.AddComponent<Button>();
-		KeyBase key = image.gameObject.AddComponent<KeyBase>();
-		key.stop = new Sprite();
-		key.controller = controller;
-		key.worldNumber = 1;
+		Sprite play = new Sprite();
+		KeyBase AddKey(int world) {
+			Image image = Add<Image>("WorldKey" + world);
+			image.sprite = play;
+			image.gameObject.AddComponent<Button>();
+			KeyBase key = image.gameObject.AddComponent<KeyBase>();
+			key.stop = new Sprite();
+			key.controller = controller;
+			key.worldNumber = world;
+			return key;
+		}
+		KeyBase key = AddKey(1), other = AddKey(0);
 		Engine.Frame();
 		key.Clicked();
 		Assert.Same(worlds[1], music.clip);
 		Assert.True(music.isPlaying);
-		Assert.Same(key.stop, image.sprite);
+		Assert.Same(key.stop, key.GetComponent<Image>().sprite);
+		Engine.Frame();
 		key.Clicked();
 		Assert.False(music.isPlaying);
-		Assert.Same(play, image.sprite);
+		Assert.Same(play, key.GetComponent<Image>().sprite);
+		// The next click resumes the track where it paused.
 		key.Clicked();
 		Assert.True(music.isPlaying);
+		Assert.Equal(0.1f, music.time);
+		// Another world key takes over and the first one shows play again.
+		other.Clicked();
+		Assert.Same(worlds[0], music.clip);
+		Assert.Same(play, key.GetComponent<Image>().sprite);
 		controller.Stop();
 		Assert.False(music.isPlaying);
-		Assert.Same(play, image.sprite);
+		Assert.Same(play, other.GetComponent<Image>().sprite);
 		controller.GoBack();
 		Assert.Equal("LoadingScene", Application.loadedLevelName);
 	}
