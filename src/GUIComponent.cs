@@ -89,10 +89,10 @@ public class GUIComponent{
 
 		case PivotType.BOTTOM_LEFT:
 
-			height = screenHeight-realRect.y + realRect.height;
+			height = screenHeight-realRect.y;
 
-			relativeTop = realRect.y+relativeHeight == screenHeight ? Screen.height - relativeHeight : Screen.height - height * (Screen.height/screenHeight);
-			relativeLeft = realRect.x == 0 ? 0 : realRect.x * (Screen.width/screenWidth);
+			relativeTop = realRect.y+realRect.height == screenHeight ? Screen.height - relativeHeight : Screen.height - height * (Screen.height/screenHeight);
+			relativeLeft = realRect.x == 0 ? 0 : realRect.x * (Screen.height/screenHeight);
 
 			break;
 

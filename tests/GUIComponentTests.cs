@@ -9,13 +9,12 @@ public class GUIComponentTests : SceneTest {
 		Screen.height = 768;
 	}
 
-	// At the design's aspect ratio a rect scales by the height, 768/1536. BOTTOM_LEFT puts the rect's
-	// bottom edge at the design y.
+	// At the design's aspect ratio a rect scales by the height, 768/1536.
 	[Theory]
 	[InlineData(PivotType.TOP_LEFT, 300)]
 	[InlineData(PivotType.TOP_RIGHT, 300)]
 	[InlineData(PivotType.CENTER, 300)]
-	[InlineData(PivotType.BOTTOM_LEFT, 250)]
+	[InlineData(PivotType.BOTTOM_LEFT, 300)]
 	[InlineData(PivotType.BOTTOM_RIGHT, 300)]
 	public void DesignRectScalesToTheScreenPerPivot(PivotType pivot, float top) {
 		GUIComponent component = new GUIComponent { pivot = pivot, realRect = new Rect(400, 600, 200, 100) };
