@@ -214,7 +214,6 @@ namespace UnityEngine {
 
 	public class AudioSource : Behaviour {
 		private AudioClip playingClip;
-		private bool paused;
 		// Seconds played of the clip; the frame step advances it.
 		public float time;
 
@@ -226,20 +225,19 @@ namespace UnityEngine {
 			set { Stop(); playingClip = value; }
 		}
 
-		// Resumes a paused clip, else plays it from the start.
+		// Restarts a playing clip; a paused one resumes at its time, a stopped one starts at 0.
 		public void Play() {
-			time = paused ? time : 0;
-			paused = false;
+			if (isPlaying) {
+				time = 0;
+			}
 			isPlaying = true;
 		}
 
 		public void Pause() {
-			paused = true;
 			isPlaying = false;
 		}
 
 		public void Stop() {
-			paused = false;
 			isPlaying = false;
 			time = 0;
 		}
