@@ -13,7 +13,7 @@ public class ScopeBehaviour : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		int numActiveTrackables = TrackerManager.Instance.GetStateManager().GetActiveTrackableBehaviours().Cast<TrackableBehaviour>().Count();
+		int numActiveTrackables = TrackerManager.Instance.GetStateManager().GetActiveTrackableBehaviours().Count();
 		if (numActiveTrackables == 0 && !isScopeActivated) {
 			isScopeActivated = true;
 			scope.SetActive(true);
